@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Resets rotation every physics step so the object stays upright whatever its parent does.
+/// </summary>
+public class FixRotation : MonoBehaviour
+{
+    Vector3 tempRotation;
+
+
+    void Awake()
+    {
+    }
+
+    void FixedUpdate()
+    {
+        Quaternion aay = Quaternion.LookRotation(Vector3.forward, Vector3.forward);
+
+        transform.rotation = aay;
+    }
+}

@@ -1,0 +1,12 @@
+public static class GoogleIds
+{
+    public const string achievement_5 = "ACHIEVEMENT_5_ID";
+    /// <summary>
+    /// The board that PostScoreAndroid sends the best score to.
+    /// </summary>
+    public const string leaderboard_monster_breakout = "LEADERBOARD_ID";
+    public const string achievement_1 = "ACHIEVEMENT_1_ID";
+    public const string achievement_2 = "ACHIEVEMENT_2_ID";
+    public const string achievement_3 = "ACHIEVEMENT_3_ID";
+    public const string achievement_4 = "ACHIEVEMENT_4_ID";
+}
