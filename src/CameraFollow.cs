@@ -34,6 +34,7 @@ public class CameraFollow : MonoBehaviour
 
     void Update()
     {
+        CameraLogic();
         // The first frame without a player only looks it up, so the camera starts following one
         // frame later.
         if (player == null)

@@ -55,6 +55,8 @@ public class GameEvent : MonoBehaviour {
         count = 0;
         Constant.SCORE = 0;
 		Constant.STAR = 0;
+		Constant.PAUSE_FLAG = false;
+		Constant.SHOP_OPEN = false;
 		isUnlock = false;
 		shopEffect = false;
 
@@ -74,9 +76,8 @@ public class GameEvent : MonoBehaviour {
 		System.DateTime currentTime = System.DateTime.Now;
 		System.TimeSpan difference = currentTime.Subtract(lastTime);
 		
-		// TimeSpan.Hours is only the hours component, so a gap of 1 day 2 hours reads as 2 and
-		// does not refill.
-		if (UserRecord.GetLastTime().Equals("0") || difference.Hours >= 6) {
+		// TotalHours counts the whole gap, days included.
+		if (UserRecord.GetLastTime().Equals("0") || difference.TotalHours >= 6) {
 			if (UserRecord.GetRewardCount () <= 0) {
 				// Refills to 3 only when the count is used up, so an unused balance is never
 				// topped up.
@@ -170,8 +171,8 @@ public class GameEvent : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Counts up in 20 steps of Score / 10, so it overshoots to twice the score before snapping to
-	/// the real value; e.g. 57 shows 5, 10 ... 100, then 57.
+	/// Counts up in 10 steps of Score / 10 before showing the real value; e.g. 57 shows 5, 10 ...
+	/// 50, then 57.
 	/// </summary>
 	public IEnumerator CurrentScoreTelly()
 	{
@@ -181,7 +182,7 @@ public class GameEvent : MonoBehaviour {
 		// directly.
 		if (Score >= 10) {
 			int DIFF = Score / 10;
-			for (int i = 0; i < 20; i++) {
+			for (int i = 0; i < 10; i++) {
 				score += DIFF;
 				textFinalScore.text = score.ToString ("0000");
 				yield return new WaitForSeconds (0.02f);
@@ -200,7 +201,7 @@ public class GameEvent : MonoBehaviour {
 		int score = 0;
 		if (UserRecord.GetScore() >= 10) {
 			int DIFF = UserRecord.GetScore() / 10;
-			for (int i = 0; i < 20; i++) {
+			for (int i = 0; i < 10; i++) {
 				score += DIFF;
 				textBestScore.text = score.ToString ("0000");
 				yield return new WaitForSeconds (0.02f);
@@ -209,9 +210,9 @@ public class GameEvent : MonoBehaviour {
 
 		textBestScore.text = (UserRecord.GetScore()).ToString("0000");
 
-		// The star tally is skipped from unlock index 7 up, leaving the text set in
+		// The star tally is skipped once all 16 are owned, leaving the text set in
 		// GameOverScreenData.
-		if (UserRecord.GetLastUnlock () >= 7) {
+		if (UserRecord.GetLastUnlock () >= 15) {
 			yield break;
 		}
 
@@ -384,6 +385,7 @@ public class GameEvent : MonoBehaviour {
 		UserRecord.SetHelp (1);
 		Constant.GAME_MODE = Constant.GAME_HELP; 
 		Constant.HELP_TUTO = false;
+		Constant.HELP_SHOW = true;
 		Application.LoadLevel ("Tutorial");
 	}
 

@@ -71,6 +71,11 @@ public class LeaderBoard : MonoBehaviour
 #if UNITY_ANDROID
         switch (key)
         {
+            case 1: id = GoogleIds.achievement_1; break;
+            case 2: id = GoogleIds.achievement_2; break;
+            case 3: id = GoogleIds.achievement_3; break;
+            case 4: id = GoogleIds.achievement_4; break;
+            case 5: id = GoogleIds.achievement_5; break;
         }
 #endif
         return id;

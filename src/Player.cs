@@ -76,9 +76,8 @@ public class Player : MonoBehaviour
 						// follows the current gravity direction.
 						rigidBody.velocity = new Vector2 (Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI, Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI);
 					} else {
-						// Only the x part is negated here, so the belt bonus raises y instead of
-						// adding to the downward speed.
-						rigidBody.velocity = new Vector2 (Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI, -Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI);
+						// The belt bonus adds to the downward speed as well.
+						rigidBody.velocity = new Vector2 (Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI, -(Constant.SPEED_PLAYER+Constant.SPEED_BELT_MULTI));
 					}
 				} else {
 					rigidBody.AddForce (Vector3.right * Constant.SPEED_PLAYER);
