@@ -121,7 +121,9 @@ public class JobTests : Play
         Click("ShopBack");
         Click("Shop");
         Assert.Equal("HIDE", Trigger("ShopPanel"));
-        Frames(37);
+        Frames(33);
+        Assert.True(Obj("ShopHome").GetComponent<Image>().enabled);
+        Frames(4);
         Assert.False(Obj("ShopHome").GetComponent<Image>().enabled);
         Click("Shop");
         Assert.Equal("TAKEN", Text("Label0"));
@@ -189,8 +191,8 @@ public class JobTests : Play
         Assert.Equal(x, Runner.transform.position.x);
         Assert.Equal(score, Constant.SCORE);
         Run("release");
-        Frames(1);
         Assert.Equal(new Vector2(20f, -20f), Runner.velocity);
+        Frames(1);
         Assert.True(Runner.transform.position.x > x);
     }
 
@@ -461,6 +463,14 @@ public class JobTests : Play
         Click("Tap");
         Frames(5);
         Assert.True(main.mainTextureOffset.x > 0f);
+        for (int other = 0; other < 3; other++)
+        {
+            Constant.BG_INDEX = other;
+            Engine.Load("Tutorial");
+            Frames(1);
+            Assert.True(Shown("Mist" + other));
+            Assert.Equal("bg" + other + "_layer2", Obj("Layer2").GetComponent<Renderer>().material.mainTexture.name);
+        }
     }
 
     [Fact]
