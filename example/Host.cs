@@ -74,7 +74,7 @@ public static class Host
     /// <summary>The runner meets the nearest active trigger tagged TAG that it has not met there yet.</summary>
     public static string Touch(string tag)
     {
-        GameObject runner = Runner(), other, self = runner;
+        GameObject other, self = Runner();
         if (tag == "END")
         {
             Block first = Engine.Find<Block>().Where(b => b.isActive).OrderBy(b => b.transform.position.x).FirstOrDefault();
