@@ -30,8 +30,9 @@ public class StreamVideo : MonoBehaviour
         videoPlayer.playOnAwake = false;
         videoPlayer.source = VideoSource.VideoClip;
         videoPlayer.audioOutputMode = VideoAudioOutputMode.AudioSource;
-        // The audio track must be enabled before Prepare.
+        // The audio track must be enabled and given its audio source before Prepare.
         videoPlayer.EnableAudioTrack(0, true);
+        videoPlayer.SetTargetAudioSource(0, gameObject.AddComponent<AudioSource>());
 
         videoPlayer.clip = videoToPlay;
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI, events and video modules (UnityEngine.UI, UnityEngine.Events,
 // UnityEngine.Video), not Unity itself: texts, images, buttons and toggles that hold their state,
-// and a video player that prepares by the next frame and plays for the clip's length in game time.
+// and a video player that prepares by the next frame and plays for the clip's length in game time,
+// its sound going to the audio source set for each enabled track.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -72,10 +73,13 @@ namespace UnityEngine.Video
         public Texture texture { get; private set; }
         int preparedAt = -1;
         float endTime = -1f;
+        readonly Dictionary<ushort, bool> enabledTracks = new Dictionary<ushort, bool>();
+        readonly Dictionary<ushort, AudioSource> targets = new Dictionary<ushort, AudioSource>();
 
         public bool isPrepared { get { return preparedAt >= 0 && Time.frameCount > preparedAt; } }
         public bool isPlaying { get { return Time.time < endTime; } }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
+        public void EnableAudioTrack(ushort trackIndex, bool enabled) { enabledTracks[trackIndex] = enabled; }
+        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { targets[trackIndex] = source; }
 
         public void Prepare()
         {
@@ -87,6 +91,9 @@ namespace UnityEngine.Video
         {
             endTime = Time.time + (float)clip.length;
             Engine.Log("video playing: " + clip.name);
+            bool enabled;
+            foreach (KeyValuePair<ushort, AudioSource> target in targets)
+                if (audioOutputMode == VideoAudioOutputMode.AudioSource && enabledTracks.TryGetValue(target.Key, out enabled) && enabled) target.Value.Play();
         }
     }
 }

@@ -14,6 +14,7 @@ public class JobTests : Play
         Frames(100);
         Assert.Equal("Intro", Scene);
         Assert.Equal("intro", Obj("Screen").GetComponent<RawImage>().texture.name);
+        Assert.Equal(1, Sounds("Video"));
         Frames(60);
         Assert.Equal("Home", Scene);
         Assert.True(Log.IndexOf("video playing: intro") < Log.IndexOf("scene loaded: Home"));
@@ -267,15 +268,16 @@ public class JobTests : Play
         Frames(1);
         Assert.True(Shown("GameOver"));
         Assert.False(Shown("HudScore"));
-        int score = UserRecord.GetScore(), highest = 0;
+        int score = UserRecord.GetScore(), highest = 0, best = 0;
         Assert.True(score >= 10);
-        for (int i = 0; i < 60; i++)
+        for (int i = 0; i < 80; i++)
         {
             Frames(1);
             highest = Math.Max(highest, int.Parse(Text("FinalScore")));
+            if (Shown("BestScore")) best = Math.Max(best, int.Parse(Text("BestScore")));
         }
-        Frames(20);
         Assert.Equal(score, highest);
+        Assert.Equal(score, best);
         Assert.Equal(score.ToString("0000"), Text("FinalScore"));
         Assert.Equal(score.ToString("0000"), Text("BestScore"));
         Assert.Equal(1, UserRecord.GetStar());
