@@ -19,7 +19,7 @@ namespace GooglePlayGames
         /// </summary>
         void GetPlayerStats(IntPtr apiClientPtr, Action<CommonStatusCodes, GooglePlayGames.BasicApi.PlayerStats> callback);
         
-        void SetGravityForPopups(IntPtr apiClient, GooglePlayGames.BasicApi.Gravity gravity);
+        void SetGravityForPopups(IntPtr apiClient, Gravity gravity);
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 namespace GooglePlayGames.BasicApi
 {
-    using System.Runtime.CompilerServices;
-    
     public enum DataSource
     {
         /// <summary>

@@ -1,13 +1,11 @@
 namespace Com.Google.Android.Gms.Common.Api
 {
-    using Com.Google.Android.Gms.Common.Api;
-
     /// <summary>
     /// Any result passed to ResultCallback must expose a status.
     /// </summary>
     public interface Result
     {
-        Com.Google.Android.Gms.Common.Api.Status getStatus();
+        Status getStatus();
     }
 
     /// <summary>
@@ -15,6 +13,6 @@ namespace Com.Google.Android.Gms.Common.Api
     /// </summary>
     public interface ResultCallback<R> where R : Result
     {
-        void onResult(R arg_Result_1);
+        void onResult(R result);
     }
 }

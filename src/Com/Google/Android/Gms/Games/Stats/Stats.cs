@@ -24,13 +24,13 @@ namespace Com.Google.Android.Gms.Games.Stats
         /// <summary>
         /// Returns a pending result that later yields a Stats_LoadPlayerStatsResult.
         /// </summary>
-        Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
     }
 
     /// <summary>
     /// Carries the status through Result and the stats through getPlayerStats.
     /// </summary>
-    public interface Stats_LoadPlayerStatsResult : Com.Google.Android.Gms.Common.Api.Result
+    public interface Stats_LoadPlayerStatsResult : Result
     {
         PlayerStats getPlayerStats();
     }
