@@ -14,8 +14,6 @@ public class FixRotation : MonoBehaviour
 
     void FixedUpdate()
     {
-        Quaternion aay = Quaternion.LookRotation(Vector3.forward, Vector3.forward);
-
-        transform.rotation = aay;
+        transform.rotation = Quaternion.LookRotation(Vector3.forward, Vector3.forward);
     }
 }

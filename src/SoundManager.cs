@@ -36,7 +36,7 @@ public class SoundManager : MonoBehaviour
             BGM.clip = tempBGM[1];
         }
         // Keeps the screen awake.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         DontDestroyOnLoad(gameObject);
     }
 
