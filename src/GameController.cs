@@ -71,8 +71,8 @@ public class GameController : MonoBehaviour {
                 break;
         }
 
-        int Z = 0;
-        int X = 1;
+        int copies = 0;
+        int prefabIndex = 1;
         if (tempList != null)
         {
             tempList = null;
@@ -83,17 +83,16 @@ public class GameController : MonoBehaviour {
         GameObject tObj = null;
         for (int k = 0; k < 72; k++)
         {
-            tObj = Instantiate(tempObject[X], new Vector3(0f, -4f, 0f), Quaternion.identity) as GameObject;
+            tObj = Instantiate(tempObject[prefabIndex], intinalPos, Quaternion.identity) as GameObject;
             tObj.transform.parent = transform;
             tempList.Add(tObj);
-            Z++;
+            copies++;
 
-            // Z counts copies; after every third, X moves to the next prefab, e.g. k = 3 gives X =
-            // 2.
-            if (Z > 2)//max 3Z
+            // After every third copy the next prefab is used, e.g. k = 3 gives prefabIndex = 2.
+            if (copies > 2)//max 3 copies
             {
-                Z = 0;
-                X++;
+                copies = 0;
+                prefabIndex++;
             }
         }
                
@@ -135,7 +134,6 @@ public class GameController : MonoBehaviour {
 
     private void PathLogic()
     {
-        int X = 0;
         // First sends ids 1 through 9 in order, then picks at random from 1 to 24, as Random.Range
         // excludes the upper bound.
         if (!loopDone)//first sequence
@@ -150,8 +148,7 @@ public class GameController : MonoBehaviour {
         }
         else//then going random
         {
-            X = Random.Range(1, 25);
-            INDEX = X;
+            INDEX = Random.Range(1, 25);
         }
         
     }
