@@ -46,7 +46,7 @@ public class Shop : MonoBehaviour
         noItem = true;
         titleStar.text = UserRecord.GetStar().ToString("0000");
         GameObject tempObj = null;
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < Constant.MAX_CHAR; i++)
         {
             tempObj = shopItem[i];
             if (UserRecord.GetPlayer(i) == 1)

@@ -33,7 +33,7 @@ public class ShopHome : MonoBehaviour
         SetStar();
         noItem = true;
         GameObject tempObj = null;
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < Constant.MAX_CHAR; i++)
         {
             tempObj = shopItem[i];
             if (UserRecord.GetPlayer(i) == 1)

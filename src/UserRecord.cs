@@ -43,7 +43,7 @@ public class UserRecord : MonoBehaviour {
             PlayerPrefs.SetString(LAST_TIME, "0");
             // PLAYER
             string tempPlayer = string.Empty;
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Constant.MAX_CHAR; i++)
             {
                 // Keys run from PLAYER_0 to PLAYER_15.
                 tempPlayer = PLAYER + i.ToString();
@@ -155,7 +155,7 @@ public class UserRecord : MonoBehaviour {
     {
         int i;
         int temp = 0;
-        for (i = 0; i < 16; i++)
+        for (i = 0; i < Constant.MAX_CHAR; i++)
         {
             if (UserRecord.GetPlayer(i) == 1)
             {
