@@ -71,8 +71,8 @@ public class GameEvent : MonoBehaviour {
 	{
 		// The stored value is parsed as a DateTime binary; "0" is treated as never rewarded and
 		// also parses to a zero tick count.
-		long count = System.Convert.ToInt64(UserRecord.GetLastTime());
-		System.DateTime lastTime = System.DateTime.FromBinary(count);
+		long lastTimeBinary = System.Convert.ToInt64(UserRecord.GetLastTime());
+		System.DateTime lastTime = System.DateTime.FromBinary(lastTimeBinary);
 		System.DateTime currentTime = System.DateTime.Now;
 		System.TimeSpan difference = currentTime.Subtract(lastTime);
 		
