@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour {
         GameObject tObj = null;
         for (int k = 0; k < 72; k++)
         {
-            tObj = Instantiate(tempObject[prefabIndex], intinalPos, Quaternion.identity) as GameObject;
+            tObj = Instantiate(tempObject[prefabIndex], new Vector3(0f, -4f, 0f), Quaternion.identity) as GameObject;
             tObj.transform.parent = transform;
             tempList.Add(tObj);
             copies++;
